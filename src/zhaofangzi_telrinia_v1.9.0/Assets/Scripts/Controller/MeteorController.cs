@@ -34,6 +34,7 @@ public class MeteorController : MonoBehaviour {
 		this.transform.GetChild(0).gameObject.GetComponent<tk2dSpriteAnimator>().renderer.enabled = true;
 		meteorSprite.color = new Color(1, 1, 1, 1);
 		meteorMoveSpeed = 5;
+		ishit = false;
 
 		if(transform.position.y < 2)
 			EffectMusicController.Instance.Play(jiangluoClip);

@@ -1,0 +1,2 @@
+public class Break2 : Break1 {
+}

@@ -1,0 +1,2 @@
+public class Break3 : Break1 {
+}
