@@ -34,7 +34,7 @@ public class GameTests {
 		Assert.Contains("EffectMusic plays enterClip", part[2]);
 		Assert.Contains("title_2\nBackgroundMusic (0.00, 0.00, 0.00) audio titleClip\n", part[2]);
 		string reloaded = Play(5, "click soundButton", Enter, "click pauseButton", "click returnButton", "wait 0.1", "show").Split("return ......")[1];
-		Assert.Contains("BackgroundMusic plays titleClip (muted)", reloaded);
+		Assert.Contains("BackgroundMusic (0.00, 0.00, 0.00) audio titleClip (muted)", reloaded);
 		Assert.Contains("title_4", reloaded);
 	}
 	
