@@ -97,7 +97,7 @@ public class GameTests {
 	
 	[Fact]
 	public void StreetScrollsAndChangesAtTenAndAgainAtTwenty () {
-		string output = Play(19, Enter, "down 0 -4", "move 3.1 -4", "up", "wait 40", "show", "wait 22", "show");
+		string output = Play(19, Enter, "down 0 -4", "move 3.1 -4", "up", "wait 40", "show", "wait 24.5", "show");
 		string[] part = output.Split("GameManager (");
 		Assert.Equal(10, output.Remove(output.IndexOf("Smoke1")).Split("boomClip").Length - 1);
 		Assert.Equal(20, output.Remove(output.IndexOf("Smoke2")).Split("boomClip").Length - 1);
@@ -105,6 +105,7 @@ public class GameTests {
 		Assert.Contains("main_q2", part[1]);
 		Assert.Contains("main_ground_3", part[2]);
 		Assert.Contains("main_cloud_3", part[2]);
+		Assert.Contains("Meteor (-2.61, -2.42", part[2]);
 	}
 	
 	[Fact]
