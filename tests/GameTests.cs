@@ -120,8 +120,8 @@ public class GameTests {
 	
 	[Fact]
 	public void PauseFreezesTheRoundWhichContinuesWithItsScoreOrReturnsToTheTitle () {
-		string[] part = Play(5, Enter, "wait 5.5", "click pauseButton", "show", "wait 1", "show", "click continueButton", "wait 6", "show", "click pauseButton", "click returnButton", "show").Split("GameManager (");
-		Assert.DoesNotContain("Meteor (", part[1]);
+		string[] part = Play(5, Enter, "wait 4", "click pauseButton", "show", "wait 1", "show", "click continueButton", "wait 7.5", "show", "click pauseButton", "click returnButton", "show").Split("GameManager (");
+		Assert.Contains("Meteor (", part[1]);
 		Assert.StartsWith(part[1], part[2]);
 		Assert.Contains("text 3顆", part[3]);
 		Assert.Contains("TitleMenu (", part[4]);

@@ -55,7 +55,7 @@ public class MeteorController : MonoBehaviour {
 		if(transform.position.y < -6.2 && GameManager._instance.GameState != GameManager.GAMESTATE_PLAYING)	
 			this.Recycle();
 		
-		if(GameManager._instance.GameState != GameManager.GAMESTATE_PLAYING)	
+		if(GameManager._instance.GameState != GameManager.GAMESTATE_PLAYING && !PlayerController.isPause)	
 			this.Recycle();
 
 		if(ishit)
