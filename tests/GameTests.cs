@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Each job of ../shared/JOBS.md, played as the README starts the game: a fresh launch, a seed, the player's commands.
+// Each test plays the game as the README starts it: a fresh launch, a seed, the player's commands.
 public class GameTests {
 	
 	const string Enter = "click startButton\nclick help_enterGame";
